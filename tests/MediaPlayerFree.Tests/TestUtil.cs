@@ -1,0 +1,82 @@
+using System;
+using System.Diagnostics;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace MediaPlayerFree.Tests
+{
+    /// <summary>
+    /// Clears the opt-in values under Form1.subkey for a test and puts back what was there.
+    /// </summary>
+    sealed class RegistryScope : IDisposable
+    {
+        static readonly string[] arrNames = { "RegisterAuto", "RegisterEmail" };
+        readonly object[] arrSaved = new object[arrNames.Length];
+        readonly RegistryValueKind[] arrKinds = new RegistryValueKind[arrNames.Length];
+
+        public RegistryScope()
+        {
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(Form1.subkey))
+            {
+                for (int x = 0; x < arrNames.Length; x++)
+                {
+                    arrSaved[x] = key.GetValue(arrNames[x]);
+                    if (arrSaved[x] != null) { arrKinds[x] = key.GetValueKind(arrNames[x]); }
+                    key.DeleteValue(arrNames[x], false);
+                }
+                key.Flush();
+            }
+        }
+
+        public static object Get(string sName)
+        {
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(Form1.subkey))
+            {
+                return key == null ? null : key.GetValue(sName);
+            }
+        }
+
+        public static void Set(string sName, object value, RegistryValueKind kind)
+        {
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(Form1.subkey))
+            {
+                key.SetValue(sName, value, kind);
+                key.Flush();
+            }
+        }
+
+        public void Dispose()
+        {
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(Form1.subkey))
+            {
+                for (int x = 0; x < arrNames.Length; x++)
+                {
+                    key.DeleteValue(arrNames[x], false);
+                    if (arrSaved[x] != null) { key.SetValue(arrNames[x], arrSaved[x], arrKinds[x]); }
+                }
+                key.Flush();
+            }
+        }
+    }
+
+    static class TestUtil
+    {
+        /// <summary>Runs the message loop until the condition holds or the seconds pass.</summary>
+        public static bool Pump(double nSeconds, Func<bool> until = null)
+        {
+            Stopwatch sw = Stopwatch.StartNew();
+            while (sw.Elapsed.TotalSeconds < nSeconds)
+            {
+                Application.DoEvents();
+                if (until != null && until()) { return true; }
+                Thread.Sleep(20);
+            }
+            return until == null;
+        }
+
+    }
+}

@@ -29,10 +29,18 @@ namespace MediaPlayerFree
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
+            this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.trackBarVolume = new System.Windows.Forms.TrackBar();
             this.timerFullScreen = new System.Windows.Forms.Timer(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.trackBarVolume)).BeginInit();
             this.SuspendLayout();
+            // 
+            // menuStrip1
+            // 
+            this.menuStrip1.Location = new System.Drawing.Point(0, 0);
+            this.menuStrip1.Name = "menuStrip1";
+            this.menuStrip1.Size = new System.Drawing.Size(640, 24);
+            this.menuStrip1.TabIndex = 0;
             // 
             // trackBarVolume
             // 
@@ -53,7 +61,9 @@ namespace MediaPlayerFree
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(640, 360);
             this.Controls.Add(this.trackBarVolume);
+            this.Controls.Add(this.menuStrip1);
             this.KeyPreview = true;
+            this.MainMenuStrip = this.menuStrip1;
             this.Name = "Form1";
             this.Text = "Media Player (free version)";
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.Form1_KeyDown);
@@ -65,6 +75,7 @@ namespace MediaPlayerFree
 
         #endregion
 
+        private System.Windows.Forms.MenuStrip menuStrip1;
         private System.Windows.Forms.TrackBar trackBarVolume;
         private System.Windows.Forms.Timer timerFullScreen;
     }

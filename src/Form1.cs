@@ -1,7 +1,9 @@
 using System;
 using System.Configuration;
 using System.Diagnostics;
+using System.IO;
 using System.Windows.Forms;
+using System.Xml.Serialization;
 
 namespace MediaPlayerFree
 {
@@ -21,6 +23,7 @@ namespace MediaPlayerFree
             try
             {
                 trackBarVolume.Value = nVolume;
+                LoadMenu();
                 AddMouseMoveHandler(this);
                 ResetFullScreenTimeout();
             }
@@ -28,6 +31,58 @@ namespace MediaPlayerFree
             {
                 Log(ex.ToString(), EventLogEntryType.Error);
             }
+        }
+
+        /// <summary>
+        /// Builds the menu bar from Menu.xml beside the program, menus and their items sorted by
+        /// Order; without a readable file the window has no menus.
+        /// </summary>
+        private void LoadMenu()
+        {
+            try
+            {
+                string sFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Menu.xml");
+                PlayerMenu[] arrMenu;
+                using (FileStream fs = File.OpenRead(sFile))
+                {
+                    arrMenu = (PlayerMenu[])new XmlSerializer(typeof(PlayerMenu[])).Deserialize(fs);
+                }
+                Array.Sort(arrMenu, new SortMenu());
+                foreach (PlayerMenu menu in arrMenu)
+                {
+                    ToolStripMenuItem item = new ToolStripMenuItem(menu.Name);
+                    if (menu.items != null)
+                    {
+                        Array.Sort(menu.items, new SortSubMenu());
+                        foreach (PlayerSubMenu sub in menu.items)
+                        {
+                            item.DropDownItems.Add(sub.Name, null, menuItem_Click);
+                        }
+                    }
+                    menuStrip1.Items.Add(item);
+                }
+            }
+            catch (Exception ex) { Log(ex.ToString(), EventLogEntryType.Error); }
+        }
+
+        private void menuItem_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                switch (((ToolStripItem)sender).Text)
+                {
+                    case "Register":
+                        using (Register register = new Register(this))
+                        {
+                            register.ShowDialog(this);
+                        }
+                        break;
+                    case "Exit":
+                        Close();
+                        break;
+                }
+            }
+            catch (Exception ex) { Log(ex.ToString(), EventLogEntryType.Error); }
         }
 
         /// <summary>

@@ -1,5 +1,9 @@
 using System;
 using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -78,5 +82,29 @@ namespace MediaPlayerFree.Tests
             return until == null;
         }
 
+        public static int FreePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int nPort = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return nPort;
+        }
+
+        /// <summary>Points the event log at a fresh folder (Mono) and returns a reader of its errors.</summary>
+        public static Func<string> FreshEventLog()
+        {
+            string sDir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + sDir);
+            return () => string.Join("\n", new EventLog("Application").Entries.Cast<EventLogEntry>()
+                .Where(e => e.Source == "MediaPlayerFree" && e.EntryType == EventLogEntryType.Error)
+                .Select(e => e.Message));
+        }
+
+        public static ToolStripItem MenuItem(Form1 form, string sMenu, string sItem)
+        {
+            ToolStripMenuItem menu = form.MainMenuStrip.Items.Cast<ToolStripMenuItem>().Single(m => m.Text == sMenu);
+            return menu.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == sItem);
+        }
     }
 }

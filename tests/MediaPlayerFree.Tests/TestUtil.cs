@@ -70,16 +70,16 @@ namespace MediaPlayerFree.Tests
     static class TestUtil
     {
         /// <summary>Runs the message loop until the condition holds or the seconds pass.</summary>
-        public static bool Pump(double nSeconds, Func<bool> until = null)
+        public static bool Pump(double nSeconds, Func<bool> until)
         {
             Stopwatch sw = Stopwatch.StartNew();
             while (sw.Elapsed.TotalSeconds < nSeconds)
             {
                 Application.DoEvents();
-                if (until != null && until()) { return true; }
+                if (until()) { return true; }
                 Thread.Sleep(20);
             }
-            return until == null;
+            return false;
         }
 
         public static int FreePort()

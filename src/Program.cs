@@ -103,6 +103,7 @@ namespace MediaPlayerFree
                                 }
                             }
                         }
+                        key.Close();
                     }
                     lm.Close();
                     lm.Dispose();

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Net;
 using System.Text;
+using System.Web;
 using System.Windows.Forms;
 using Microsoft.Win32;
 
@@ -66,13 +67,14 @@ namespace MediaPlayerFree
                     RegistryKey key = lm.OpenSubKey(Form1.subkey, true);
                     if (key == null)
                     {
-                        lm.CreateSubKey(Form1.subkey);
+                        lm.CreateSubKey(Form1.subkey)?.Close();
                         key = lm.OpenSubKey(Form1.subkey, true);
                     }
                     if (key != null)
                     {
                         key.SetValue("RegisterAuto", true, RegistryValueKind.DWord);
                         key.SetValue("RegisterEmail", ObsfucateEmail( textBoxEmail1.Text), RegistryValueKind.String);
+                        key.Close();
                     }
                     
                     lm.Close();
@@ -144,8 +146,8 @@ namespace MediaPlayerFree
                 string URL = Form1.Host + "/api/install/Register";
 
                 StringBuilder sb = new StringBuilder("{\"sEmail\":\"@EMAIL\",\"bRegister\":true,\"ProductNameType\":22}");
-                // The address is placed into the JSON as typed, with no escaping.
-                sb.Replace("@EMAIL", textBoxEmail1.Text);
+                // The address is escaped as a JSON string, so a quote or backslash in it stays text.
+                sb.Replace("@EMAIL", HttpUtility.JavaScriptStringEncode(textBoxEmail1.Text));
 
                 using (var client = new WebClient())
                 {

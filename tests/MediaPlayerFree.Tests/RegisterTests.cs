@@ -27,8 +27,10 @@ namespace MediaPlayerFree.Tests
             }
         }
 
-        [Fact]
-        public void YesStoresMaskedOptInPostsAddressAndCloses()
+        [Theory]
+        [InlineData("jo.doe@example.com", "jo.doe@example.com")]
+        [InlineData("jo\"x\\y@example.com", "jo\\\"x\\\\y@example.com")]
+        public void YesStoresMaskedOptInPostsAddressAndCloses(string sEmail, string sJsonEmail)
         {
             string sHost = Form1.Host;
             Form1.Host = "http://localhost:" + TestUtil.FreePort();
@@ -46,14 +48,14 @@ namespace MediaPlayerFree.Tests
                 });
                 Register register = new Register(true);
                 register.Show();
-                register.Controls["textBoxEmail1"].Text = "jo.doe@example.com";
-                register.Controls["textBoxEmail2"].Text = "jo.doe@example.com";
+                register.Controls["textBoxEmail1"].Text = sEmail;
+                register.Controls["textBoxEmail2"].Text = sEmail;
                 ((Button)register.Controls["buttonYes"]).PerformClick();
                 Form1.Host = sHost;
 
                 Assert.True(register.IsDisposed);
                 Assert.True(received.Wait(10000));
-                Assert.Equal("POST /api/install/Register {\"sEmail\":\"jo.doe@example.com\",\"bRegister\":true,\"ProductNameType\":22}", received.Result);
+                Assert.Equal("POST /api/install/Register {\"sEmail\":\"" + sJsonEmail + "\",\"bRegister\":true,\"ProductNameType\":22}", received.Result);
                 Assert.Equal(1, RegistryScope.Get("RegisterAuto"));
                 Assert.Equal("jo****@ex*****.com", RegistryScope.Get("RegisterEmail"));
             }

@@ -83,10 +83,10 @@ namespace MediaPlayerFree
             bool bRegister = false;
             try
             {
-                RegistryKey lm = RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, RegistryView.Registry64);
-                if (lm != null)
+                RegistryKey hkcu = RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, RegistryView.Registry64);
+                if (hkcu != null)
                 {
-                    RegistryKey key = lm.OpenSubKey(Form1.subkey);
+                    RegistryKey key = hkcu.OpenSubKey(Form1.subkey);
                     if (key != null)
                     {
                         object ob = key.GetValue("RegisterAuto", false);
@@ -105,9 +105,9 @@ namespace MediaPlayerFree
                         }
                         key.Close();
                     }
-                    lm.Close();
-                    lm.Dispose();
-                    lm = null;
+                    hkcu.Close();
+                    hkcu.Dispose();
+                    hkcu = null;
                 }
             }
             catch (Exception)

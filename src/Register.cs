@@ -61,14 +61,14 @@ namespace MediaPlayerFree
         {
             try
             {
-                RegistryKey lm = RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, RegistryView.Registry64);
-                if (lm != null)
+                RegistryKey hkcu = RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, RegistryView.Registry64);
+                if (hkcu != null)
                 {
-                    RegistryKey key = lm.OpenSubKey(Form1.subkey, true);
+                    RegistryKey key = hkcu.OpenSubKey(Form1.subkey, true);
                     if (key == null)
                     {
-                        lm.CreateSubKey(Form1.subkey)?.Close();
-                        key = lm.OpenSubKey(Form1.subkey, true);
+                        hkcu.CreateSubKey(Form1.subkey)?.Close();
+                        key = hkcu.OpenSubKey(Form1.subkey, true);
                     }
                     if (key != null)
                     {
@@ -77,9 +77,9 @@ namespace MediaPlayerFree
                         key.Close();
                     }
                     
-                    lm.Close();
-                    lm.Dispose();
-                    lm = null;
+                    hkcu.Close();
+                    hkcu.Dispose();
+                    hkcu = null;
                 }
             }
             catch (Exception) { }

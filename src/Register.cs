@@ -243,8 +243,8 @@ namespace MediaPlayerFree
                 if(arrEmail!=null && arrEmail.Length > 1)
                 {
                     string sUser = arrEmail[0];
-                    int num = Math.Min(sUser.Length, 2);
-                    string sUser1 = sUser.Substring(0, num) + (new string('*', (sUser.Length - num)));
+                    int nVisible = Math.Min(sUser.Length, 2);
+                    string sMaskedUser = sUser.Substring(0, nVisible) + (new string('*', (sUser.Length - nVisible)));
 
                     string sDn = arrEmail[1];
                     int iDom = sDn.LastIndexOf(".");
@@ -253,10 +253,10 @@ namespace MediaPlayerFree
                     if (iDom > 0)
                     {
                         string sDomain = sDn.Substring(0, iDom);
-                        string sDom = sDn.Substring(iDom + 1);
-                        num = Math.Min(sDomain.Length, 2);
-                        string sDn1 = sDomain.Substring(0, num) + (new string('*', (sDomain.Length - num))) + "." + sDom;
-                        return sUser1 + "@" + sDn1;
+                        string sTld = sDn.Substring(iDom + 1);
+                        nVisible = Math.Min(sDomain.Length, 2);
+                        string sMaskedDn = sDomain.Substring(0, nVisible) + (new string('*', (sDomain.Length - nVisible))) + "." + sTld;
+                        return sMaskedUser + "@" + sMaskedDn;
                     }
                 }
             }

@@ -73,7 +73,7 @@ namespace MediaPlayerFree
                     if (key != null)
                     {
                         key.SetValue("RegisterAuto", true, RegistryValueKind.DWord);
-                        key.SetValue("RegisterEmail", ObsfucateEmail( textBoxEmail1.Text), RegistryValueKind.String);
+                        key.SetValue("RegisterEmail", ObfuscateEmail( textBoxEmail1.Text), RegistryValueKind.String);
                         key.Close();
                     }
                     
@@ -235,7 +235,7 @@ namespace MediaPlayerFree
             }
         }
 
-        private string ObsfucateEmail(string sEmail)
+        private string ObfuscateEmail(string sEmail)
         {
             try
             {
